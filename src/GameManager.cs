@@ -103,8 +103,6 @@ public class GameManager : MonoBehaviour
         // to 24.
         float randomPosY = Random.Range(-25, 25);
 
-        Vector3 spawnPos = new Vector3(spawnPosX, randomPosY, -10);
-        
-        return spawnPos;
+        return new Vector3(spawnPosX, randomPosY, -10);
     }
 }
