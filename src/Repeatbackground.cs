@@ -14,7 +14,7 @@ public class Repeatbackground : MonoBehaviour
     /// <summary>
     /// Awake runs before any Start, so speed and start position are set before the first frame.
     /// </summary>
-    public void Awake() { //starts with Awake so that initialspeed stated before first frame
+    public void Awake() {
         gameSpeed = initialSpeed;
         gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
         startPos = transform.position;
